@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using patternsKursach.adapter;
 
 namespace patternsKursach.dataMapper
 {

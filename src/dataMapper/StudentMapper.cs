@@ -99,12 +99,12 @@ namespace patternsKursach.dataMapper
         public List<Attestation> findAllAttestation(int id)
         {
             var data = adapter.findSideKick(attestTable, studId, id);
-            List<Attestation> works = new List<Attestation>();
+            List<Attestation> attestations = new List<Attestation>();
             foreach (var item in data)
             {
-                works.Add(new Attestation(item));
+                attestations.Add(new Attestation(item));
             }
-            return works;
+            return attestations;
         }
 
         public void addAttestation(List<object> column)
@@ -120,12 +120,12 @@ namespace patternsKursach.dataMapper
         public List<Progress> findAllProgres(int id)
         {
             var data = adapter.findSideKick(progressTable, studId, id);
-            List<Progress> works = new List<Progress>();
+            List<Progress> progresses = new List<Progress>();
             foreach (var item in data)
             {
-                works.Add(new Progress(item));
+                progresses.Add(new Progress(item));
             }
-            return works;
+            return progresses;
         }
 
         public void addProgress(List<object> column)

@@ -7,7 +7,7 @@ using patternsKursach.dataMapper;
 namespace patternsKursach.example
 {
     /// <summary>
-    /// The start: makes the tables, joins the adapter to both mappers, stores records and reads
+    /// Makes the tables, joins the adapter to both mappers, stores records and reads
     /// them back.
     /// </summary>
     class Program

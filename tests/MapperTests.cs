@@ -9,7 +9,7 @@ using Xunit;
 namespace patternsKursach.tests
 {
     /// <summary>
-    /// One test a job of JOBS.md, each on a fresh SQLite file made from schema.sql.
+    /// Each test runs on a fresh SQLite file made from schema.sql.
     /// </summary>
     public class MapperTests : IDisposable
     {
